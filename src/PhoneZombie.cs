@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves forward every frame while spawning random passers-by; surviving winTime seconds wins.
+/// </summary>
+public class PhoneZombie : MonoBehaviour
+{
+    public Transform spawnFrom;
+    public Transform spawnTo;
+    public GameObject[] enemies;
+    public AudioSource failSound;
+    private float lastSpawnTime = 0.0f;
+    public float forwardSpeed = 1.0f;
+    public float sideSpeed = 1.0f;
+    public float spawnRate = 0.5f;
+    public float winTime = 7.0f;
+
+    // Use this for initialization
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector3 speed;
+        speed = new Vector3(0, 0, 0);
+        if (Input.GetAxis("Horizontal") > 0.01f || Input.GetAxis("Horizontal") < -0.01f)
+        {
+            speed += new Vector3(Input.GetAxis("Horizontal") * sideSpeed, 0, 0);
+        }
+        speed += Vector3.forward * forwardSpeed;
+        // Added per frame, not scaled by deltaTime, so speed depends on the frame rate.
+        gameObject.transform.position += speed;
+
+        lastSpawnTime += Time.deltaTime;
+        if(lastSpawnTime > spawnRate){
+            lastSpawnTime = 0.0f;
+            float rdn = Random.Range(0.0f, 1.0f);
+            
+            Vector3 spawnDifference = spawnTo.position - spawnFrom.position;
+            // Spawns at a random point on the line from spawnFrom to spawnTo.
+            Vector3 pos = spawnFrom.position + spawnDifference * rdn;
+            GameObject temp = (GameObject)Instantiate(enemies[Random.Range(0, enemies.Length)], pos, Quaternion.identity);
+            temp.transform.Rotate(Vector3.up, Random.RandomRange(0, 360.0f));
+        }
+
+        winTime -= Time.deltaTime;
+        // Keeps calling win every frame after the timer runs out, until the scene changes.
+        if (winTime <= 0) {
+            win();
+        }
+    }
+
+    void OnTriggerEnter(Collider coll)
+    {
+        // Touching any collider tagged Streetwalker loses.
+        if(coll.tag == "Streetwalker"){
+            loose();
+        }
+    }
+
+    void loose()
+    {
+        failSound.Play();
+        GameMaster.looseGame();
+    }
+
+    void win()
+    {
+        GameMaster.winGame();
+    }
+}
