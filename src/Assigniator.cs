@@ -36,8 +36,6 @@ public class Assigniator : MonoBehaviour
                 Instantiate(currentPeople[i], sPPos, Quaternion.identity);
                 if (currentPeople[i].GetComponent<Person>().fitting == 1)
                 {
-                    // Fitting 1 and 3 both draw from thingsBlack; thingsAsian is never used in
-                    // this class.
                     currentObjects[gofIndex] = pickRandomItem(thingsBlack);
                     gofIndex++;
                 }
@@ -48,7 +46,7 @@ public class Assigniator : MonoBehaviour
                 }
                 if (currentPeople[i].GetComponent<Person>().fitting == 3)
                 {
-                    currentObjects[gofIndex] = pickRandomItem(thingsBlack);
+                    currentObjects[gofIndex] = pickRandomItem(thingsAsian);
                     gofIndex++;
                 }
             }
@@ -70,7 +68,7 @@ public class Assigniator : MonoBehaviour
             }
             if (currObj == 3)
             {
-                currentObjects[gofIndex] = pickRandomItem(thingsBlack);
+                currentObjects[gofIndex] = pickRandomItem(thingsAsian);
                 gofIndex++;
             }
         }
@@ -183,11 +181,11 @@ public class Assigniator : MonoBehaviour
 
     void win()
     {
-
+        GameMaster.winGame();
     }
 
     void loose()
     {
-
+        GameMaster.looseGame();
     }
 }
