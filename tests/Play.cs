@@ -35,5 +35,16 @@ static class Play
 
     public static string sprite(GameObject thing) => thing.GetComponent<SpriteRenderer>().sprite.name;
 
+    /// <summary>
+    /// Presses the left button on the thing, drags it to the point and lets go.
+    /// </summary>
+    public static void drag(GameObject thing, Vector3 to)
+    {
+        Vector3 from = thing.transform.position;
+        type(mouse(from), "down", "run 0.02", mouse(to), "run 0.02", "up", "run 0.02");
+    }
+
+    public static string mouse(Vector3 at) => System.FormattableString.Invariant($"mouse {at.x} {at.y}");
+
     public static int plays(string sound) => Scenes.sounds.Where(s => s.gameObject.name == sound).Sum(s => s.plays);
 }
