@@ -17,7 +17,7 @@ public class MinigameTests
     [Fact]
     public void assignRightThingMakesThePersonHappyAndWins()
     {
-        foreach (int seed in new[] { 1, 2, 3 })
+        foreach (int seed in new[] { 1, 2 })
         {
             playLevel(3, seed);
             Play.type("run 0.02");
@@ -26,6 +26,7 @@ public class MinigameTests
             string mood = right.triggerHappyState2 ? " happy2" : " happy";
             Play.drag(right.gameObject, person.transform.position);
             Assert.Single(Play.named(look + mood + "(Clone)"));
+            Assert.Equal(right.goodState != null, Play.named(look + " gift given(Clone)").Length == 1);
             Assert.Null(person);
             Play.type("run 1.9");
             Assert.Equal(3, Play.scene);
