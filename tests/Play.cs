@@ -44,7 +44,7 @@ static class Play
         type(mouse(from), "down", "run 0.02", mouse(to), "run 0.02", "up", "run 0.02");
     }
 
-    public static string mouse(Vector3 at) => System.FormattableString.Invariant($"mouse {at.x} {at.y}");
+    static string mouse(Vector3 at) => System.FormattableString.Invariant($"mouse {at.x} {at.y}");
 
     public static int plays(string sound) => Scenes.sounds.Where(s => s.gameObject.name == sound).Sum(s => s.plays);
 }
