@@ -145,10 +145,14 @@ public class Assigniator : MonoBehaviour
     }
     /// <summary>
     /// Rolls 1 to persons.Length distinct persons, filling from index 0. The isUsed flag is set on
-    /// the prefab itself, so it is not reset between runs.
+    /// the prefab itself, so it is cleared before each roll.
     /// </summary>
     GameObject[] rollPersons()
     {
+        foreach (GameObject person in persons)
+        {
+            person.GetComponent<Person>().isUsed = false;
+        }
         GameObject[] currPersons = new GameObject[persons.Length];
         int quaIndex = 0;
         int rndNum = Random.Range(1, persons.Length + 1);
