@@ -83,6 +83,7 @@ public static class GameMaster
     public static void fullRun()
     {
         isFullRun = true;
+        currFullRun = 3;
         startGame();
     }
 

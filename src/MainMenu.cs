@@ -11,6 +11,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void WrapperStartGame()
     {
+        GameMaster.isFullRun = false;
         GameMaster.startGame();
         playSound();
     }

@@ -25,15 +25,23 @@ public class RunTests
     public void fullRunPlaysTheLevelsInOrderAndStartsOver()
     {
         Play.start();
-        Play.type("click full", "run 0.02");
+        Assert.Equal(new[] { 3, 4, 5, 6, 3 }, play("full", 4));
+        // A start after a full run picks levels at random, and the next full run begins at 3 again.
+        Assert.NotEqual(new[] { 4, 5, 6, 3, 4, 5 }, play("start", 5));
+        Assert.Equal(3, play("full", 0)[0]);
+    }
+
+    static int[] play(string button, int wins)
+    {
+        Play.type("load 0", "run 0.02", "click " + button, "run 0.02");
         var played = new[] { Play.scene }.ToList();
-        for (int win = 0; win < 4; win++)
+        for (int win = 0; win < wins; win++)
         {
             GameMaster.winGame();
             Play.type("run 0.02");
             played.Add(Play.scene);
         }
-        Assert.Equal(new[] { 3, 4, 5, 6, 3 }, played);
+        return played.ToArray();
     }
 
     [Fact]
