@@ -65,8 +65,8 @@ public static class Scenes
         var walker = hidden(box(thing("walker", 0, 0, 0, "walker"), 1, 2, 1, false));
         instruction(walker, "don't bump into anyone");
         var zombie = walker.AddComponent<PhoneZombie>();
-        zombie.forwardSpeed = 0.1f;
-        zombie.sideSpeed = 0.1f;
+        zombie.forwardSpeed = 6;
+        zombie.sideSpeed = 6;
         zombie.spawnFrom = child(walker, thing("spawn from", -8, 0, 12));
         zombie.spawnTo = child(walker, thing("spawn to", 8, 0, 12));
         zombie.enemies = new[] { "texter", "selfie taker" }.Select(name => {

@@ -14,6 +14,7 @@ public class PhoneZombie : MonoBehaviour
     public float sideSpeed = 1.0f;
     public float spawnRate = 0.5f;
     public float winTime = 7.0f;
+    private bool hasLost;
 
     // Use this for initialization
     void Start()
@@ -31,8 +32,7 @@ public class PhoneZombie : MonoBehaviour
             speed += new Vector3(Input.GetAxis("Horizontal") * sideSpeed, 0, 0);
         }
         speed += Vector3.forward * forwardSpeed;
-        // Added per frame, not scaled by deltaTime, so speed depends on the frame rate.
-        gameObject.transform.position += speed;
+        gameObject.transform.position += speed * Time.deltaTime;
 
         lastSpawnTime += Time.deltaTime;
         if(lastSpawnTime > spawnRate){
@@ -55,8 +55,9 @@ public class PhoneZombie : MonoBehaviour
 
     void OnTriggerEnter(Collider coll)
     {
-        // Touching any collider tagged Streetwalker loses.
-        if(coll.tag == "Streetwalker"){
+        // Touching any collider tagged Streetwalker loses, once.
+        if(coll.tag == "Streetwalker" && !hasLost){
+            hasLost = true;
             loose();
         }
     }
