@@ -17,11 +17,12 @@ public class AssigniatorBetter : MonoBehaviour {
     public float waitAfterFinish = 2;
 
     private GameObject currDragObject;
+    private GameObject explosionTimerInstance;
     
     void Start() {
         // The bomb timer ends the round as a loss if the player does not finish within its seven
-        // seconds.
-        Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
+        // seconds; a right drop destroys it.
+        explosionTimerInstance = (GameObject)Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
         Instantiate(persons[Random.Range(0, persons.Length)], personSpawnpoint.position + Vector3.forward * 3, Quaternion.identity);
         // Needs at least three entries in thingsSpawnPoints; only indices 0 to 2 are used.
         int[] spawnArray = createRandomOrder();
@@ -62,6 +63,7 @@ public class AssigniatorBetter : MonoBehaviour {
                     currDragObject.GetComponent<AssignObject>().abovePerson.changeMood(1);
                 }
                 currDragObject.GetComponent<AssignObject>().changeToGoodState();
+                Destroy(explosionTimerInstance);
                 StartCoroutine(WaitRoutine(waitAfterFinish, true));
             }
             // Clearing here ends the drag even if the release missed every person.
@@ -70,8 +72,8 @@ public class AssigniatorBetter : MonoBehaviour {
     }
 
     /// <summary>
-    /// If the bomb timer fires during this wait, both the loss and this result can reach
-    /// GameMaster.
+    /// After a wrong drop the bomb timer can still fire during this wait; a right drop has already
+    /// destroyed it.
     /// </summary>
     IEnumerator WaitRoutine(float waitTime, bool isWin) {
         yield return new WaitForSeconds(waitTime);

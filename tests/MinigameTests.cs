@@ -17,10 +17,11 @@ public class MinigameTests
     [Fact]
     public void assignRightThingMakesThePersonHappyAndWins()
     {
-        foreach (int seed in new[] { 1, 2 })
+        // With seed 2 the drop comes late, and its win's wait runs past the bomb timer's end.
+        foreach (var (seed, wait) in new[] { (1, "0.02"), (2, "5.5") })
         {
             playLevel(3, seed);
-            Play.type("run 0.02");
+            Play.type("run " + wait);
             var (look, fitting) = (person.gameObject.name.Split(' ')[0], person.fitting);
             var right = things.First(t => t.fitting == fitting);
             string mood = right.triggerHappyState2 ? " happy2" : " happy";
