@@ -89,7 +89,7 @@ public static class Scenes
         (feet.standingLeft, feet.standingRight, feet.stepLeft, feet.stepLeft2, feet.stepRight, feet.stepRight2) = (steps[0], steps[1], steps[2], steps[3], steps[4], steps[5]);
         feet.stepSounds = new[] { sound("step 1"), sound("step 2") };
         save.playerGuy = guy;
-        save.playerSpeed = 0.15f;
+        save.playerSpeed = 9;
         save.leftPrince = hidden(thing("prince", -6, 0, 0, "prince"));
         save.leftPrincess = hidden(thing("princess", -6, 0, 0, "princess"));
         save.rightPrince = hidden(thing("prince", 6, 0, 0, "prince"));

@@ -24,12 +24,11 @@ public class PlayerMoveFeet : MonoBehaviour {
 	void Update () {
         float changeX = transform.position.x - lastXPosition;
         movedSinceLastChange += Mathf.Abs(changeX);
-        // The sprite changes only after the accumulated distance passes stepSize.
+        // The step sprite changes only after the accumulated distance passes stepSize.
         if (movedSinceLastChange > stepSize) {
             playStepSound();
             movedSinceLastChange = 0.0f;
-            // Only a move of more than 0.1 per frame counts as walking right.
-            if (changeX > 0.1f) {
+            if (changeX > 0.0f) {
                 if (isStepOne) {
                     thisSpriteRenderer.sprite = stepRight;
                 } else {
@@ -38,9 +37,7 @@ public class PlayerMoveFeet : MonoBehaviour {
                 isStepOne = !(isStepOne);
                 isFacingRight = true;
             }
-            // Any change below 0.1, including zero and small moves right, picks the left step
-            // sprite.
-            if (changeX < 0.1f) {
+            if (changeX < 0.0f) {
                 if (isStepOne) {
                     thisSpriteRenderer.sprite = stepLeft;
                 } else {
@@ -49,14 +46,13 @@ public class PlayerMoveFeet : MonoBehaviour {
                 isStepOne = !(isStepOne);
                 isFacingRight = false;
             }
-            // Runs after the left branch, so standing still ends on the standing sprite.
-            if (changeX == 0.0f) {
-                //Standing still
-                if (isFacingRight) {
-                    thisSpriteRenderer.sprite = standingRight;
-                } else {
-                    thisSpriteRenderer.sprite = standingLeft;
-                }
+        }
+        if (changeX == 0.0f) {
+            //Standing still
+            if (isFacingRight) {
+                thisSpriteRenderer.sprite = standingRight;
+            } else {
+                thisSpriteRenderer.sprite = standingLeft;
             }
         }
         lastXPosition = transform.position.x;

@@ -16,12 +16,14 @@ public class PrincessSave : MonoBehaviour
     public float cutSceneSpeed = 0.5f , playerSpeed = 1.0f;
     private bool isPrincessLeft;
     private bool wonGame;
+    private bool cutSceneOver;
     private GameObject explosionTimerInstance;
 
     // Use this for initialization
     void Start()
     {
-        // Kept so win can destroy the bomb timer before it ends the round as a loss.
+        // Kept so reaching the princess can destroy the bomb timer before it ends the round as a
+        // loss.
         explosionTimerInstance = (GameObject)Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
         // Replaces the inspector value with this object's own AudioSource.
         cutSceneSound = GetComponent<AudioSource>();
@@ -48,7 +50,7 @@ public class PrincessSave : MonoBehaviour
         {
             if (!wonGame)
             {
-                playerGuy.transform.position += new Vector3(Input.GetAxis("Horizontal") * playerSpeed, 0, 0);
+                playerGuy.transform.position += new Vector3(Input.GetAxis("Horizontal") * playerSpeed * Time.deltaTime, 0, 0);
             }
         }
         if (wonGame)
@@ -63,6 +65,8 @@ public class PrincessSave : MonoBehaviour
         if ((isPrincessLeft && coll.gameObject.tag == "LeftTrigger") || (!isPrincessLeft && coll.gameObject.tag == "RightTrigger"))
         {
             wonGame = true;
+            Destroy(explosionTimerInstance);
+            cutSceneSound.Play();
         }
         else
         {
@@ -72,7 +76,6 @@ public class PrincessSave : MonoBehaviour
     }
 
     public void win() {
-        Destroy(explosionTimerInstance);
         GameMaster.winGame();
     }
 
@@ -81,19 +84,17 @@ public class PrincessSave : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises the cutscene until y reaches -10, replaying the sound each frame.
+    /// Raises the cutscene until y reaches -10, then starts the wait for the win once.
     /// </summary>
     void playCutscene()
     {
         if (cutScene.transform.position.y < -10)
         {
             cutScene.transform.position += Vector3.up * cutSceneSpeed;
-            cutSceneSound.Play();
         }
-        else
+        else if (!cutSceneOver)
         {
-            // Runs every frame once the cutscene is raised, so several waits start and win can run
-            // more than once.
+            cutSceneOver = true;
             StartCoroutine(WaitRoutine(1.5f));
         }
     }

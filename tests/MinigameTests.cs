@@ -103,12 +103,17 @@ public class MinigameTests
     [Fact]
     public void princessSavedOnHerSideWinsAfterTheCutscene()
     {
-        playLevel(5);
-        float side = Play.named("princess")[0].transform.position.x;
-        Play.type("axis " + (side < 0 ? -1 : 1), "run 0.8");
-        Assert.True(Play.named("cutscene")[0].transform.position.y >= -10);
-        Play.type("run 1.6");
-        Assert.Equal((1, 3), (GameMaster.currGame.score, GameMaster.currGame.lives));
+        // After a wait of 5 s, the cutscene and its wait run past the bomb timer's end.
+        foreach (string wait in new[] { "0", "5" })
+        {
+            playLevel(5);
+            float side = Play.named("princess")[0].transform.position.x;
+            Play.type("run " + wait, "axis " + (side < 0 ? -1 : 1), "run 0.8");
+            Assert.True(Play.named("cutscene")[0].transform.position.y >= -10);
+            Assert.Equal(1, Play.plays("player guy"));
+            Play.type("run 1.6");
+            Assert.Equal((1, 3), (GameMaster.currGame.score, GameMaster.currGame.lives));
+        }
     }
 
     [Fact]
@@ -132,6 +137,10 @@ public class MinigameTests
         Play.type("run 0.02");
         Assert.Equal(new[] { "step right", "step right 2" }, new[] { first, Play.sprite(guy) }.OrderBy(s => s));
         Assert.Equal(2, Play.plays("step 1 sound") + Play.plays("step 2 sound"));
+        Play.type("axis 0.5", "run 0.05");
+        Assert.StartsWith("step right", Play.sprite(guy));
+        Play.type("axis 0", "run 0.02");
+        Assert.Equal("standing right", Play.sprite(guy));
     }
 
     [Fact]
