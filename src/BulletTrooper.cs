@@ -31,10 +31,11 @@ public class BulletTrooper : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        // Any earlier hit on another object disarms the bullet for good.
+        // Any earlier hit, on Yodi or another object, disarms the bullet for good.
         if (!alreadyHitSomething && collision.gameObject.tag == "Yodi")
         {
             StartCoroutine(killYodi());
+            alreadyHitSomething = true;
         }
         else {
             alreadyHitSomething = true;
