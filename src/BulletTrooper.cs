@@ -35,11 +35,8 @@ public class BulletTrooper : MonoBehaviour
         if (!alreadyHitSomething && collision.gameObject.tag == "Yodi")
         {
             StartCoroutine(killYodi());
-            alreadyHitSomething = true;
         }
-        else {
-            alreadyHitSomething = true;
-        }
+        alreadyHitSomething = true;
     }
 
     IEnumerator killYodi()
