@@ -22,7 +22,7 @@ public class AssigniatorBetter : MonoBehaviour {
     void Start() {
         // The bomb timer ends the round as a loss if the player does not finish within its seven
         // seconds; a right drop destroys it.
-        explosionTimerInstance = (GameObject)Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
+        explosionTimerInstance = Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
         Instantiate(persons[Random.Range(0, persons.Length)], personSpawnpoint.position + Vector3.forward * 3, Quaternion.identity);
         // Needs at least three entries in thingsSpawnPoints; only indices 0 to 2 are used.
         int[] spawnArray = createRandomOrder();

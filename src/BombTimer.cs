@@ -15,10 +15,10 @@ public class BombTimer : MonoBehaviour
     {
         // Spawned one unit toward the camera so the fuse sprite draws in front of this object; it
         // is removed after five seconds.
-        GameObject currBurnDownAnim = (GameObject)Instantiate(burnDownAnim, gameObject.transform.position - Vector3.forward, Quaternion.identity);
+        GameObject currBurnDownAnim = Instantiate(burnDownAnim, gameObject.transform.position - Vector3.forward, Quaternion.identity);
         yield return new WaitForSeconds(5);
         Destroy(currBurnDownAnim);
-        GameObject currExplosionAnim = (GameObject)Instantiate(explosionAnim, gameObject.transform.position - Vector3.forward, Quaternion.identity);
+        Instantiate(explosionAnim, gameObject.transform.position - Vector3.forward, Quaternion.identity);
         yield return new WaitForSeconds(2);
         // Reached only if this object lives seven seconds; destroying it earlier stops the
         // coroutine and the loss.

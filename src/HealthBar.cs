@@ -19,7 +19,7 @@ public class HealthBar : MonoBehaviour {
     }
 
     IEnumerator WaitRoutine(float waitTime) {
-        GameObject animationHearth = (GameObject)Instantiate(dissappearingHearthAnim, hearths[GameMaster.currGame.lives].transform.position - Vector3.forward, Quaternion.identity);
+        GameObject animationHearth = Instantiate(dissappearingHearthAnim, hearths[GameMaster.currGame.lives].transform.position - Vector3.forward, Quaternion.identity);
         hearths[GameMaster.currGame.lives].SetActive(false);
         yield return new WaitForSeconds(waitTime);
         Destroy(animationHearth);

@@ -32,7 +32,7 @@ public class OrcKiller : MonoBehaviour
         {
             // Spawned bulletOffset along the gun's up axis, which is also the direction of fire.
             Vector3 pos = gun.transform.position + gun.transform.up * bulletOffset;
-            GameObject tempObject = (GameObject)Instantiate(bullet, pos, gun.transform.rotation);
+            GameObject tempObject = Instantiate(bullet, pos, gun.transform.rotation);
             Rigidbody rb = tempObject.GetComponent<Rigidbody>();
             // The bullet prefab must carry a Rigidbody, or rb is null here.
             rb.AddForce(gun.transform.up * shootPower);

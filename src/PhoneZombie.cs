@@ -42,7 +42,7 @@ public class PhoneZombie : MonoBehaviour
             Vector3 spawnDifference = spawnTo.position - spawnFrom.position;
             // Spawns at a random point on the line from spawnFrom to spawnTo.
             Vector3 pos = spawnFrom.position + spawnDifference * rdn;
-            GameObject temp = (GameObject)Instantiate(enemies[Random.Range(0, enemies.Length)], pos, Quaternion.identity);
+            GameObject temp = Instantiate(enemies[Random.Range(0, enemies.Length)], pos, Quaternion.identity);
             temp.transform.Rotate(Vector3.up, Random.RandomRange(0, 360.0f));
         }
 

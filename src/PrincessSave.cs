@@ -24,7 +24,7 @@ public class PrincessSave : MonoBehaviour
     {
         // Kept so reaching the princess can destroy the bomb timer before it ends the round as a
         // loss.
-        explosionTimerInstance = (GameObject)Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
+        explosionTimerInstance = Instantiate(explosionTimer, -Vector3.forward * 8, Quaternion.identity);
         // Replaces the inspector value with this object's own AudioSource.
         cutSceneSound = GetComponent<AudioSource>();
         if (Random.value < 0.5f)

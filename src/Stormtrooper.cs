@@ -46,7 +46,7 @@ public class Stormtrooper : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             Vector3 pos = gun.transform.position + gun.transform.up * bulletOffset;
-            GameObject tempObject = (GameObject)Instantiate(bullet, pos, gun.transform.rotation);
+            GameObject tempObject = Instantiate(bullet, pos, gun.transform.rotation);
             Rigidbody rb = tempObject.GetComponent<Rigidbody>();
             rb.AddForce(gun.transform.up * shootPower);
         }
