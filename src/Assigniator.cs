@@ -21,9 +21,10 @@ public class Assigniator : MonoBehaviour
     void Start()
     {
         GameObject[] currentPeople = rollPersons();
-        // Sized for the full persons array even if fewer are rolled, so extra slots stay null.
+        // Sized for the full persons array even if fewer are rolled; the loop below fills every
+        // slot that the persons leave with a random item.
         GameObject[] currentObjects = new GameObject[currentPeople.Length + Random.Range(1, 4)];
-        int gofIndex = 0;
+        int objectIndex = 0;
         for (int i = 0; i < currentPeople.Length; i++)
         {
             // Dividing by Length minus 0.9 rather than minus 1 keeps spacing finite for a single
@@ -36,40 +37,40 @@ public class Assigniator : MonoBehaviour
                 Instantiate(currentPeople[i], sPPos, Quaternion.identity);
                 if (currentPeople[i].GetComponent<Person>().fitting == 1)
                 {
-                    currentObjects[gofIndex] = pickRandomItem(thingsBlack);
-                    gofIndex++;
+                    currentObjects[objectIndex] = pickRandomItem(thingsBlack);
+                    objectIndex++;
                 }
                 if (currentPeople[i].GetComponent<Person>().fitting == 2)
                 {
-                    currentObjects[gofIndex] = pickRandomItem(thingsBlonde);
-                    gofIndex++;
+                    currentObjects[objectIndex] = pickRandomItem(thingsBlonde);
+                    objectIndex++;
                 }
                 if (currentPeople[i].GetComponent<Person>().fitting == 3)
                 {
-                    currentObjects[gofIndex] = pickRandomItem(thingsAsian);
-                    gofIndex++;
+                    currentObjects[objectIndex] = pickRandomItem(thingsAsian);
+                    objectIndex++;
                 }
             }
         }
-        // Each pass fills exactly one slot, since currObj is always 1 to 3, so gofIndex and j stay
-        // in step.
-        for (int j = gofIndex; j < currentObjects.Length; j++)
+        // Each pass fills exactly one slot, since currObj is always 1 to 3, so objectIndex and j
+        // stay in step.
+        for (int j = objectIndex; j < currentObjects.Length; j++)
         {
             int currObj = Random.Range(1, 4);
             if (currObj == 1)
             {
-                currentObjects[gofIndex] = pickRandomItem(thingsBlack);
-                gofIndex++;
+                currentObjects[objectIndex] = pickRandomItem(thingsBlack);
+                objectIndex++;
             }
             if (currObj == 2)
             {
-                currentObjects[gofIndex] = pickRandomItem(thingsBlonde);
-                gofIndex++;
+                currentObjects[objectIndex] = pickRandomItem(thingsBlonde);
+                objectIndex++;
             }
             if (currObj == 3)
             {
-                currentObjects[gofIndex] = pickRandomItem(thingsAsian);
-                gofIndex++;
+                currentObjects[objectIndex] = pickRandomItem(thingsAsian);
+                objectIndex++;
             }
         }
         for (int i = 0; i < currentObjects.Length; i++)
@@ -154,7 +155,7 @@ public class Assigniator : MonoBehaviour
             person.GetComponent<Person>().isUsed = false;
         }
         GameObject[] currPersons = new GameObject[persons.Length];
-        int quaIndex = 0;
+        int personIndex = 0;
         int rndNum = Random.Range(1, persons.Length + 1);
         for (int i = 0; i < rndNum; i++)
         {
@@ -165,8 +166,8 @@ public class Assigniator : MonoBehaviour
                 if (!persons[rndP].GetComponent<Person>().isUsed)
                 {
                     persons[rndP].GetComponent<Person>().isUsed = true;
-                    currPersons[quaIndex] = persons[rndP];
-                    quaIndex++;
+                    currPersons[personIndex] = persons[rndP];
+                    personIndex++;
                     alreadyUsed = false;
                 }
             }
