@@ -25,8 +25,7 @@ public class PhoneZombie : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 speed;
-        speed = new Vector3(0, 0, 0);
+        Vector3 speed = Vector3.zero;
         if (Input.GetAxis("Horizontal") > 0.01f || Input.GetAxis("Horizontal") < -0.01f)
         {
             speed += new Vector3(Input.GetAxis("Horizontal") * sideSpeed, 0, 0);
